@@ -36,9 +36,9 @@ namespace Toolbox
 				_selectedIndex = value;
                 if (value != -1 && this.Controls.Count != 0)
                 {
-                    // Index counts all child controls, not only radio buttons; an index past
-                    // Controls.Count throws.
-                    RadioButton button = this.Controls[value] as RadioButton;
+                    // Index counts radio buttons only, as Items and the CheckedChanged handler do;
+                    // an index past the last radio button throws.
+                    RadioButton button = this.Items[value];
                     if (button != null)
                     {
 						_setChecked = true;
