@@ -24,10 +24,10 @@ namespace Toolbox.Tests
 		/// <summary>
 		/// Columns of the leftmost and rightmost red text pixels.
 		/// </summary>
-		private static int[] TextColumns(BButton button, ContentAlignment align)
+		private static int[] TextColumns(PaintedButton button, ContentAlignment align)
 		{
 			button.TextAlign = align;
-			Bitmap bitmap = ((PaintedButton)button).PaintOnce();
+			Bitmap bitmap = button.PaintOnce();
 			int left = int.MaxValue, right = -1;
 			for (int x = 0; x < bitmap.Width; x++)
 			{
@@ -68,14 +68,19 @@ namespace Toolbox.Tests
 		{
 			public DragDropEffects EnterWith(string path)
 			{
-				DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All);
+				DragEventArgs e = Dragged(path);
 				this.OnDragEnter(e);
 				return e.Effect;
 			}
 
 			public void DropWith(params string[] paths)
 			{
-				this.OnDragDrop(new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+				this.OnDragDrop(Dragged(paths));
+			}
+
+			private static DragEventArgs Dragged(params string[] paths)
+			{
+				return new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.All, DragDropEffects.All);
 			}
 		}
 
