@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
@@ -59,7 +60,12 @@ namespace Toolbox
 			}
 			set
 			{
-				_text = value;
+				if (_text != value)
+				{
+					_text = value;
+					// Raises TextChanged, whose base handler also repaints the button.
+					this.OnTextChanged(EventArgs.Empty);
+				}
 			}
 		}
 
@@ -129,7 +135,10 @@ namespace Toolbox
 					rect.X += imageOffset;
 					rect.Width -= imageOffset;
 				}
-				e.Graphics.DrawString(_text, this.Font, new SolidBrush(this.ForeColor), rect, fmt);
+				using (SolidBrush brush = new SolidBrush(this.ForeColor))
+				{
+					e.Graphics.DrawString(_text, this.Font, brush, rect, fmt);
+				}
 			}
 		}
 	}

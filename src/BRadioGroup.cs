@@ -52,7 +52,7 @@ namespace Toolbox
 			}
 		}
 
-		[DefaultValue(true)]
+		[DefaultValue(false)]
 		[Category("Behavior"), Bindable(true)]
 		public bool AutoResizeChilds
 		{
@@ -88,6 +88,7 @@ namespace Toolbox
 				{
 					if(this.Controls[i] is RadioButton)
 					{
+						((RadioButton)this.Controls[i]).CheckedChanged -= new EventHandler(this.OnRadioButtonCheckedChanged);
 						this.Controls.RemoveAt(i);
 					}				
 				}
@@ -115,7 +116,8 @@ namespace Toolbox
 		#region private method handling
 		private void OnRadioButtonCheckedChanged(object sender, EventArgs e)
 		{
-			if (!_setChecked)
+			// Only the button being checked sets the index; the one being unchecked is skipped.
+			if (!_setChecked && ((RadioButton)sender).Checked)
 			{
 				// Counts only radio buttons, so the index matches the order of the Items array.
 				int count = 0;

@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -59,6 +61,11 @@ namespace Toolbox.Tests
 			int[] right = TextColumns(button, ContentAlignment.MiddleRight);
 			Assert.InRange(right[1], 180, 199);
 			Assert.Equal("Hello", button.Text);
+
+			int changed = 0;
+			button.TextChanged += (sender, e) => changed++;
+			button.Text = "World";
+			Assert.Equal(1, changed);
 		}
 	}
 
@@ -163,6 +170,12 @@ namespace Toolbox.Tests
 
 			Assert.True(changed);
 			Assert.Equal(42m, upDown.Value);
+
+			// Typing reaches the inner text box, not the Text setter, which formats as it sets.
+			upDown.DecimalPlaces = 2;
+			upDown.Controls.OfType<TextBox>().Single().Text = "4";
+			Assert.Equal("4", upDown.Text);
+			Assert.Equal(4m, upDown.Value);
 		}
 	}
 
@@ -191,6 +204,7 @@ namespace Toolbox.Tests
 
 			buttons[1].PerformClick();
 			Assert.Equal("1:1", State(group, buttons));
+			Assert.Equal(3, raised);
 		}
 
 		[Fact]
@@ -220,6 +234,7 @@ namespace Toolbox.Tests
 			Assert.True(row > 0);
 			Assert.Equal(row, buttons[2].Top - buttons[1].Top);
 			Assert.Equal(buttons[0].Left, buttons[2].Left);
+			Assert.True(TypeDescriptor.GetProperties(group)["AutoResizeChilds"].ShouldSerializeValue(group));
 		}
 	}
 
