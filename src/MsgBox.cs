@@ -21,7 +21,7 @@ namespace Toolbox
 
 		public static bool RealyDelete(IWin32Window owner, string value)
 		{
-			string title=null, message=null;
+			string title, message;
 			// Any culture other than English gets the German text, not only German cultures.
 			if (string.Compare(System.Threading.Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName, "en", true)==0)
 			{
@@ -34,7 +34,7 @@ namespace Toolbox
 				message = "Wollen Sie '{0}' wirklich löschen?";
 			}
 			// Button2 makes No the default, so pressing Enter does not delete.
-			return (System.Windows.Forms.MessageBox.Show(owner, string.Format(message, value), title, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes);
+			return (MessageBox.Show(owner, string.Format(message, value), title, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes);
 		}
 	}
 }
