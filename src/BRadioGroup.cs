@@ -69,15 +69,15 @@ namespace Toolbox
 				// Returns null rather than an empty array when the group has no children.
 				if(this.Controls.Count!=0)
 				{
-					List<RadioButton> tmpList = new List<RadioButton>();
+					List<RadioButton> radioButtons = new List<RadioButton>();
 					foreach (Control item in this.Controls)
 					{
 						if (item is RadioButton)
 						{
-							tmpList.Add((RadioButton)item);
+							radioButtons.Add((RadioButton)item);
 						}
 					}
-					return tmpList.ToArray();
+					return radioButtons.ToArray();
 				}
 				return null;
 			}
@@ -125,7 +125,7 @@ namespace Toolbox
 				{
 					if (item is RadioButton)
 					{
-						if (item == (Control)sender)
+						if (item == sender)
 						{
 							this.SelectedIndex = count;
 						}

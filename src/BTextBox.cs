@@ -101,11 +101,11 @@ namespace Toolbox
 			// and existence.
 			if (e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
-				string[] tmp = (string[])e.Data.GetData(DataFormats.FileDrop);
-				if(tmp!=null && tmp.Length!=0)
+				string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop);
+				if(paths!=null && paths.Length!=0)
 				{
 					// Only the first path is used when several items are dropped.
-					DropFileEventArgs arg = new DropFileEventArgs(tmp[0]);
+					DropFileEventArgs arg = new DropFileEventArgs(paths[0]);
 					this.OnDropFile(arg);
 					if(_dropSilent==false)
 					{
@@ -126,15 +126,15 @@ namespace Toolbox
 				return;
 			if (e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
-				string[] tmp = (string[])e.Data.GetData(DataFormats.FileDrop);
-				if(tmp!=null && tmp.Length!=0)
+				string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop);
+				if(paths!=null && paths.Length!=0)
 				{
 					switch (_dropType)
 					{
 						case DropType.File:
 							// Existence is tested on entry only; the path may be gone by the time
 							// it is dropped.
-							if (System.IO.File.Exists(tmp[0]))
+							if (System.IO.File.Exists(paths[0]))
 							{
 								// Link signals that only the path is taken, nothing is copied or
 								// moved.
@@ -142,7 +142,7 @@ namespace Toolbox
 							}
 							break;
 						case DropType.Folder:
-							if (System.IO.Directory.Exists(tmp[0]))
+							if (System.IO.Directory.Exists(paths[0]))
 							{
 								e.Effect = DragDropEffects.Link;
 							}
