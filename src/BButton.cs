@@ -12,7 +12,7 @@ namespace Toolbox
 	public class BButton : Button
 	{
 		private string _text;
-		private bool _doPaint;
+		private bool _basePainting;
 
 		[
 		Description("Ruft die Ausrichtung des Bilds auf dem Schaltflächen-Steuerelement ab oder legt diese fest."), 
@@ -50,7 +50,7 @@ namespace Toolbox
 			{
 				// While the base paint runs, Text reads empty so the base draws no text and the
 				// text is not drawn twice.
-				if (_doPaint)
+				if (_basePainting)
 				{
 					return "";
 				}
@@ -81,9 +81,9 @@ namespace Toolbox
 		{
 			// Flag must be cleared after the base paint, or Text would stay empty for every other
 			// caller.
-			_doPaint = true;
+			_basePainting = true;
 			base.OnPaint(e);
-			_doPaint = false;
+			_basePainting = false;
 
 			// The two switches turn the nine TextAlign values into a vertical and a horizontal
 			// string alignment.
